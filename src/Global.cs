@@ -104,6 +104,7 @@ public class Global : MonoBehaviour
 		if (source == null) source = mSFX;
 
 		source.clip = cl;
+		source.time = t;
 		source.Play();
 	}
 
@@ -161,14 +162,15 @@ public class Global : MonoBehaviour
 	public Vector3 GetAccelometor()
 	{
 
-		Vector3 tar = new Vector3(0, 0, 0);
+		Vector3 tar = Input.acceleration;
 		return tar;
 	}
 
 	public Vector3 GetLocation()
 	{
 
-		Vector3 tar = new Vector3(0, 0, 0);
+		LocationInfo li = Input.location.lastData;
+		Vector3 tar = new Vector3(li.latitude, li.longitude, li.altitude);
 		return tar;
 	}
 	//--------------------------------
