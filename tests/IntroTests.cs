@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -46,6 +47,14 @@ public class IntroTests
 		Run("send GLOBAL onSensorChanged 0:0.5:0.5", "wait 1");
 		AssertCursorAt(487.4f, -497.4f);
 		Assert.EndsWith("currentActivity.OnColor(177, 0, 77)\ncurrentActivity.OnBright(0.28320938)\n", mOut.ToString());
+		// A phone set to a language that writes 0,5 still sends 0.5.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		Global.H.onSensorChanged("0:0.5:0.5");
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Assert.Equal(29, Global.rotateData.pitch);
 	}
 
 	[Fact]
