@@ -143,7 +143,7 @@ public class Global : MonoBehaviour
 	{
 		// Looks up the current Android activity on every call. OnBright and OnColor call methods
 		// of those names on it.
-		AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
 		return activity;
@@ -178,7 +178,7 @@ public class Global : MonoBehaviour
 
 	public void OnBright(float v)
 	{
-		AndroidJavaObject activity = GetNativeJO();
+		using AndroidJavaObject activity = GetNativeJO();
 		activity.Call("OnBright",v);
 	}
 
@@ -189,7 +189,7 @@ public class Global : MonoBehaviour
 		int g = (int)(c.g * 255);
 		int b = (int)(c.b * 255);
 
-		AndroidJavaObject activity = GetNativeJO();
+		using AndroidJavaObject activity = GetNativeJO();
 		activity.Call("OnColor",r,g,b);
 	}
 

@@ -473,7 +473,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		string mName;
 
@@ -485,6 +485,10 @@ namespace UnityEngine
 		public void Call(string method, params object[] args)
 		{
 			Console.WriteLine(mName + "." + method + "(" + string.Join(", ", args) + ")");
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 
