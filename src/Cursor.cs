@@ -93,7 +93,7 @@ public class Cursor : MonoBehaviour
 	
 	public void MovingByLocal(Vector3 pos)
 	{
-		transform.position = checkMinMax(pos + startPos);
+		transform.position = checkMinMax(transform.parent.TransformPoint(pos) + startPos);
 		
 		ColorUpdate();
 		BrightUpdate();

@@ -205,6 +205,11 @@ namespace UnityEngine
 			return parent == null ? v : parent.TransformVector(v);
 		}
 
+		public Vector3 TransformPoint(Vector3 v)
+		{
+			return position + TransformVector(v);
+		}
+
 		// With no rotation, the local axes are the world's.
 		public void Translate(Vector3 v, Space space)
 		{
