@@ -153,11 +153,11 @@ public class Global : MonoBehaviour
 	{
 		string[] ss = v.Split(':');
 
-		// Expects "a:b:c" in radians. 57.29578 converts to whole degrees, e.g. 0.5 becomes 28.65
-		// and rounds to 29. Fewer than three parts or non-numeric text throws.
-		rotateData.azimut = Mathf.Round(57.29578f * float.Parse(ss[0], CultureInfo.InvariantCulture));
-		rotateData.pitch = Mathf.Round(57.29578f * float.Parse(ss[1], CultureInfo.InvariantCulture));
-		rotateData.roll = Mathf.Round(57.29578f * float.Parse(ss[2], CultureInfo.InvariantCulture));
+		// Expects "a:b:c" in radians, turned into whole degrees, e.g. 0.5 becomes 28.65 and
+		// rounds to 29. Fewer than three parts or non-numeric text throws.
+		rotateData.azimut = Mathf.Round(Mathf.Rad2Deg * float.Parse(ss[0], CultureInfo.InvariantCulture));
+		rotateData.pitch = Mathf.Round(Mathf.Rad2Deg * float.Parse(ss[1], CultureInfo.InvariantCulture));
+		rotateData.roll = Mathf.Round(Mathf.Rad2Deg * float.Parse(ss[2], CultureInfo.InvariantCulture));
 	}
 
 	public Vector3 GetAccelometor()

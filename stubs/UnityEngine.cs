@@ -65,6 +65,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Infinity = float.PositiveInfinity;
+		public const float Rad2Deg = 57.29578f;
 
 		public static float Abs(float f)
 		{
