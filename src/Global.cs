@@ -144,9 +144,7 @@ public class Global : MonoBehaviour
 		// Looks up the current Android activity on every call. OnBright and OnColor call methods
 		// of those names on it.
 		using AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-
-		return activity;
+		return UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
 	public void onSensorChanged(string v)
@@ -163,16 +161,14 @@ public class Global : MonoBehaviour
 	public Vector3 GetAccelometor()
 	{
 
-		Vector3 tar = Input.acceleration;
-		return tar;
+		return Input.acceleration;
 	}
 
 	public Vector3 GetLocation()
 	{
 
 		LocationInfo li = Input.location.lastData;
-		Vector3 tar = new Vector3(li.latitude, li.longitude, li.altitude);
-		return tar;
+		return new Vector3(li.latitude, li.longitude, li.altitude);
 	}
 	//--------------------------------
 
