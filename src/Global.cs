@@ -57,8 +57,8 @@ public class Global : MonoBehaviour
 	{
 		if (!PlayerPrefs.HasKey("useroption")) return;
 		
-		string mOptionstr = PlayerPrefs.GetString("useroption");
-		string[] options = mOptionstr.Split('|');
+		string option = PlayerPrefs.GetString("useroption");
+		string[] options = option.Split('|');
 	}
 
 	//---------------------------------------------------
@@ -67,9 +67,9 @@ public class Global : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("userosetting")) PlayerPrefs.DeleteKey("userosetting");
 		
-		string mSetting= string.Empty;
+		string setting = string.Empty;
 		
-		PlayerPrefs.SetString("userosetting", mSetting);
+		PlayerPrefs.SetString("userosetting", setting);
 		PlayerPrefs.Save();
 	}
 	
@@ -77,8 +77,8 @@ public class Global : MonoBehaviour
 	{
 		if (!PlayerPrefs.HasKey("userosetting")) return;
 		
-		string vsetting = PlayerPrefs.GetString("userosetting");
-		string[] settings = vsetting.Split('|');
+		string setting = PlayerPrefs.GetString("userosetting");
+		string[] settings = setting.Split('|');
 	}
 
 	public void PlayClip(AudioSource source, AudioClip cl)
