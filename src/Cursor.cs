@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Cursor : MonoBehaviour 
 {
-	private Vector3 startPos;
+	private Vector3 grabOffset;
 	public UISprite mSpr;
 	public UISprite mSprBoard;
 	private Texture2D t2d;
@@ -73,11 +73,11 @@ public class Cursor : MonoBehaviour
 		Global.H.OnBright(v);
 	}
 	
-		public void MoveStart(Vector3 pos)
+	public void MoveStart(Vector3 pos)
 	{
 		// Keeps the grab offset so the cursor does not jump under the finger.
-		startPos = (transform.position - pos);
-		startPos = checkMinMax(startPos);
+		grabOffset = transform.position - pos;
+		grabOffset = checkMinMax(grabOffset);
 
 		ColorUpdate();
 		BrightUpdate();
@@ -85,7 +85,7 @@ public class Cursor : MonoBehaviour
 
 	public void MovingByWorld(Vector3 pos)
 	{
-		transform.position = checkMinMax(pos+ startPos);
+		transform.position = checkMinMax(pos+ grabOffset);
 
 		ColorUpdate();
 		BrightUpdate();
@@ -93,7 +93,7 @@ public class Cursor : MonoBehaviour
 	
 	public void MovingByLocal(Vector3 pos)
 	{
-		transform.position = checkMinMax(transform.parent.TransformPoint(pos) + startPos);
+		transform.position = checkMinMax(transform.parent.TransformPoint(pos) + grabOffset);
 		
 		ColorUpdate();
 		BrightUpdate();
