@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-11, through Global and UIViewport on the start's scene.
+// Sound, settings, sensors and the viewport camera, on the start's scene.
 public class GlobalTests
 {
 	Global g;

@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1-7, run from the start's scene with the start's commands.
+// What the scene itself does, run from the start with its typed commands.
 public class IntroTests
 {
 	StringWriter mOut = new StringWriter();
